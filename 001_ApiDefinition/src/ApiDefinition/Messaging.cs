@@ -2,8 +2,6 @@ using System;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using Foundation;
-using AppKit;
-using CoreGraphics;
 
 namespace ApiDefinition
 {

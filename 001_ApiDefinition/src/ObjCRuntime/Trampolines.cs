@@ -2,8 +2,6 @@ using System;
 using System.Runtime.InteropServices;
 using ObjCRuntime;
 using Foundation;
-using AppKit;
-using CoreGraphics;
 using Microsoft.AppCenter.MacOS.Bindings;
 
 namespace ObjCRuntime
