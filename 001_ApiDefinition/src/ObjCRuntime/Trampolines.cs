@@ -73,9 +73,7 @@ namespace ObjCRuntime
 				var descriptor = (BlockLiteral *) block;
 				var del = (MSACLogHandler?) (descriptor->Target);
 				if (del is not null){
-					// The first argument is a native block pointer, yet it is turned into a
-					// delegate as if it were a plain function pointer.
-					del ((MSACLogMessageProvider) (Marshal.GetDelegateForFunctionPointer (arg0, typeof (MSACLogMessageProvider))), (MSACLogLevel) (ulong) arg1, arg2, arg3, arg4);
+					del (NIDMSACLogMessageProvider.Create (arg0)!, (MSACLogLevel) (ulong) arg1, arg2, arg3, arg4);
 				}
 			}
 
