@@ -5,9 +5,6 @@ SPARKLE := stubs/Sparkle/libSparkle.so
 test: $(OBJC) $(SPARKLE)
 	dotnet test tests/Tests.csproj
 
-build: $(OBJC) $(SPARKLE)
-	dotnet build tests/Tests.csproj
-
 $(OBJC): stubs/libobjc/msgsend.c
 	dpkg -s libobjc4 >/dev/null 2>&1 || (apt-get update && apt-get install -y libobjc4)
 	gcc -shared -fPIC -O2 -o $@ $< -l:libobjc.so.4
@@ -15,4 +12,4 @@ $(OBJC): stubs/libobjc/msgsend.c
 $(SPARKLE): stubs/Sparkle/Sparkle.c
 	gcc -shared -fPIC -O2 -o $@ $<
 
-.PHONY: test build
+.PHONY: test
