@@ -73,7 +73,7 @@ namespace ObjCRuntime
 				var descriptor = (BlockLiteral *) block;
 				var del = (MSACLogHandler?) (descriptor->Target);
 				if (del is not null){
-					del (NIDMSACLogMessageProvider.Create (arg0)!, (MSACLogLevel) (ulong) arg1, arg2, arg3, arg4);
+					del (NIDMSACLogMessageProvider.Create (arg0)!, (MSACLogLevel) arg1, arg2, arg3, arg4);
 				}
 			}
 
@@ -106,8 +106,8 @@ namespace ObjCRuntime
 				arg0_block = new BlockLiteral ();
 				// Native code calls back through SDMSACLogMessageProvider.Handler, which hands the
 				// call on to arg0.
-				arg0_block.SetupBlockUnsafe ((Delegate?) Trampolines.SDMSACLogMessageProvider.Handler, (Delegate?) arg0);
-				invoker!(BlockPointer, (IntPtr) arg0_ptr, (nuint) (ulong) arg1, arg2, arg3, arg4);
+				arg0_block.SetupBlockUnsafe (Trampolines.SDMSACLogMessageProvider.Handler, arg0);
+				invoker!(BlockPointer, (IntPtr) arg0_ptr, (nuint) arg1, arg2, arg3, arg4);
 				// Cleanup must come after the invoker returns, because native code may still call
 				// the provider until then; if native code keeps the pointer past this point, it
 				// refers to a dead stack frame.
