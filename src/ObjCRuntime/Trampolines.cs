@@ -16,11 +16,11 @@ namespace ObjCRuntime
 			[MonoPInvokeCallback (typeof (DMSACHttpRequestCompletionHandler))]
 			static unsafe void Invoke (IntPtr block, IntPtr responseBody, IntPtr response, IntPtr error)
 			{
-				var descriptor = (BlockLiteral *) block;
+				var literal = (BlockLiteral *) block;
 				// The block's Target slot holds the managed delegate that was attached when the
 				// block was set up, so this cast recovers the callback the managed side
 				// registered.
-				var del = (MSACHttpRequestCompletionHandler) (descriptor->Target);
+				var del = (MSACHttpRequestCompletionHandler) (literal->Target);
 				if (del is not null){
 					// A zero handle from native code becomes null here; the null-forgiving
 					// operators only silence the compiler, so the delegate must accept null body,
@@ -70,8 +70,8 @@ namespace ObjCRuntime
 			[MonoPInvokeCallback (typeof (DMSACLogHandler))]
 			static unsafe void Invoke (IntPtr block, IntPtr arg0, nuint arg1, IntPtr arg2, IntPtr arg3, uint arg4)
 			{
-				var descriptor = (BlockLiteral *) block;
-				var del = (MSACLogHandler?) (descriptor->Target);
+				var literal = (BlockLiteral *) block;
+				var del = (MSACLogHandler?) (literal->Target);
 				if (del is not null){
 					del (NIDMSACLogMessageProvider.Create (arg0)!, (MSACLogLevel) arg1, arg2, arg3, arg4);
 				}
@@ -122,10 +122,10 @@ namespace ObjCRuntime
 			[MonoPInvokeCallback (typeof (DMSACLogMessageProvider))]
 			static unsafe IntPtr Invoke (IntPtr block)
 			{
-				var descriptor = (BlockLiteral *) block;
+				var literal = (BlockLiteral *) block;
 				// The provider's string is handed back as a native NSString; the second argument
 				// to CreateNative sets how ownership of that string is handled.
-				return NSString.CreateNative (((MSACLogMessageProvider?) (descriptor->Target))!(), true);
+				return NSString.CreateNative (((MSACLogMessageProvider?) (literal->Target))!(), true);
 			}
 
 			internal static readonly DMSACLogMessageProvider Handler = Invoke;
@@ -164,8 +164,8 @@ namespace ObjCRuntime
 			[MonoPInvokeCallback (typeof (DMSACSetLogLevelCompletionHandlerCallback))]
 			static unsafe void Invoke (IntPtr block, bool result)
 			{
-				var descriptor = (BlockLiteral *) block;
-				var del = (MSACSetLogLevelCompletionHandlerCallback?) (descriptor->Target);
+				var literal = (BlockLiteral *) block;
+				var del = (MSACSetLogLevelCompletionHandlerCallback?) (literal->Target);
 				if (del is not null){
 					del (result);
 				}
